@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class CrashSound : MonoBehaviour {
+
+	public AudioSource crashSound;
+}
