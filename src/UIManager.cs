@@ -176,6 +176,9 @@ public class UIManager : MonoBehaviour {
 				// HandleAdResult).
 				var options = new ShowOptions { resultCallback = HandleAdResult };
 				Advertisement.Show ("rewardedVideo", options);
+			} else {
+				// No video ready: the death screen stays, so the player can try again or leave.
+				return;
 			}
 		}
 		//    if removed ads then direct show the one more life button

@@ -1,4 +1,4 @@
-// Stand-in for Unity Ads, not the service: a video is always ready and ends with the result set here.
+// Stand-in for Unity Ads, not the service: a video is ready and ends with the result set here.
 using System;
 
 namespace UnityEngine.Advertisements {
@@ -9,9 +9,10 @@ namespace UnityEngine.Advertisements {
 	}
 
 	public static class Advertisement {
-		// How the next videos end; only a test sets another.
+		// Whether videos are ready and how they end; only a test sets another.
 		public static ShowResult result = ShowResult.Finished;
-		public static bool IsReady () => true;
+		public static bool ready = true;
+		public static bool IsReady () => ready;
 		public static void Show (string placementId, ShowOptions options) {
 			Debug.Log ("ad: " + placementId);
 			options.resultCallback?.Invoke (result);

@@ -12,6 +12,7 @@ public class GameTests {
 		Debug.log.Clear ();
 		Social.reported.Clear ();
 		Advertisement.result = ShowResult.Finished;
+		Advertisement.ready = true;
 	}
 
 	// Starts the mode as the menu does, then runs the steps as the example does.
@@ -126,6 +127,10 @@ public class GameTests {
 		Play (0, "HeartPressed");
 		Assert.False (Shown ("ResumeBTN"));
 		Assert.Contains ("skipped", Debug.log);
+		// No video ready: the death screen stays.
+		Advertisement.ready = false;
+		Play (0, "HeartPressed");
+		Assert.True (Shown ("ReplayBTN") && Shown ("OneMoreLifeHeart"));
 		// Ads removed: the button shows at once, with no video.
 		PlayerPrefs.SetInt ("RemoveAds", 2);
 		Play (0, "HeartPressed");
