@@ -24,7 +24,7 @@ public class ShieldSpawner : MonoBehaviour {
 		// A shield spawns only inside the current time window (20–25 s after level load at first),
 		// and only when no collider on the lines layers lies within Radius.
 		if (Time.timeSinceLevelLoad > time_Min && Time.timeSinceLevelLoad < time_Max && Physics2D.OverlapCircle (transform.position, Radius, lines) == false && OnlyOneShield == true) {
-			float randomX = UnityEngine.Random.Range (-4.120000f, 0.8700000f);
+			float randomX = UnityEngine.Random.Range (-4.12f, 0.87f);
 			Vector3 spawnShield = new Vector3 (randomX, transform.position.y, transform.position.z);
 			Instantiate (Shield, spawnShield, transform.rotation);
 			OnlyOneShield = false;
